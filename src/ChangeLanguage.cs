@@ -48,4 +48,14 @@ public partial class changeLanguage : MonoBehaviour
 		}
 	}
 	
+	// Puts the language's font and material on the text when it needs a coloured font; otherwise the
+	// text keeps the font it has.
+	void setLanguageSpecificAttributes (string _langName, int _langIndex, string _textDirection, Font _font, Material _fontMat, bool _isRightToLeft)
+	{
+		if(needsColoredFont){
+			((TextMesh)GetComponent(typeof(TextMesh))).font=_font;
+			GetComponent<Renderer>().material=_fontMat;
+		}
+	}
+	
 }

@@ -153,8 +153,8 @@ public class optionsManager : MonoBehaviour
 						
 					case "BTN_next":
 						playSFX(tapSfx);
-						// Steps forward through the five backgrounds and wraps from 4 to 0; the
-						// choice is not written to PlayerPrefs here.
+						// Steps forward through the five backgrounds and wraps from 4 to 0, and
+						// saves the choice.
 						if(bgIndex==0)
 						{bgPreviewPlane.GetComponent<Renderer>().material.mainTexture=bgTextures[1];
 							bgIndex=1;
@@ -174,6 +174,7 @@ public class optionsManager : MonoBehaviour
 					else{bgPreviewPlane.GetComponent<Renderer>().material.mainTexture=bgTextures[0];
 						 bgIndex=0;
 						}
+					PlayerPrefs.SetInt("bgIndex",bgIndex);
 					break;
 						
 					case "BTN_prev":
@@ -198,6 +199,7 @@ public class optionsManager : MonoBehaviour
 					else{bgPreviewPlane.GetComponent<Renderer>().material.mainTexture=bgTextures[0];
 						 bgIndex=0;
 						}
+					PlayerPrefs.SetInt("bgIndex",bgIndex);
 					break;
 						
 					case "BTN_L_next":
