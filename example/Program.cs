@@ -30,19 +30,22 @@ public static class Program
 	/// <summary>After a tap or a key, one second passes.</summary>
 	public static void Do (string word)
 	{
-		GameObject target = Engine.Find(word);
 		if(float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
-			Engine.Run(seconds);
-		else if(word=="Escape" || target != null)
 		{
-			if(target != null)
-				Engine.Tap(target);
-			else
-				Engine.Press(KeyCode.Escape);
-			Engine.Run(1);
+			Engine.Run(seconds);
+			return;
 		}
+		GameObject target = Engine.Find(word);
+		if(target != null)
+			Engine.Tap(target);
+		else if(word=="Escape")
+			Engine.Press(KeyCode.Escape);
 		else
+		{
 			Console.WriteLine("no object named " + word + " in this scene");
+			return;
+		}
+		Engine.Run(1);
 	}
 
 	static void Print (string word)

@@ -40,18 +40,16 @@ public static class Scenes
 		menu.helpBtn = buttons[2];
 		menu.aboutBtn = buttons[3];
 		menu.optionsBtn = buttons[4];
-		Texture2D[] textures = Textures("start_normal", "start_hover", "start2_normal", "start2_hover", "help_normal",
-			"help_hover", "about_normal", "about_hover", "options_normal", "options_hover");
-		menu.startTex_normal = textures[0];
-		menu.startTex_hover = textures[1];
-		menu.start2Tex_normal = textures[2];
-		menu.start2Tex_hover = textures[3];
-		menu.helpTex_normal = textures[4];
-		menu.helpTex_hover = textures[5];
-		menu.aboutTex_normal = textures[6];
-		menu.aboutTex_hover = textures[7];
-		menu.optionsTex_normal = textures[8];
-		menu.optionsTex_hover = textures[9];
+		menu.startTex_normal = Texture("start_normal");
+		menu.startTex_hover = Texture("start_hover");
+		menu.start2Tex_normal = Texture("start2_normal");
+		menu.start2Tex_hover = Texture("start2_hover");
+		menu.helpTex_normal = Texture("help_normal");
+		menu.helpTex_hover = Texture("help_hover");
+		menu.aboutTex_normal = Texture("about_normal");
+		menu.aboutTex_hover = Texture("about_hover");
+		menu.optionsTex_normal = Texture("options_normal");
+		menu.optionsTex_hover = Texture("options_hover");
 		menu.menuClickSfx = new AudioClip { name = "menuClick" };
 	}
 
@@ -128,5 +126,7 @@ public static class Scenes
 		return text;
 	}
 
-	static Texture2D[] Textures (params string[] names) => names.Select(name => new Texture2D { name = name }).ToArray();
+	static Texture2D Texture (string name) => new Texture2D { name = name };
+
+	static Texture2D[] Textures (params string[] names) => names.Select(Texture).ToArray();
 }

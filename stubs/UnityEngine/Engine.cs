@@ -38,16 +38,13 @@ namespace UnityEngine
 
 		static void Call (MonoBehaviour behaviour, string method)
 		{
-			if (!behaviour.gameObject.destroyed)
-				behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)
-					?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
+			behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)
+				?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
 		}
 
 		/// <summary>Drops the old scene's objects and routines, builds the new one and runs every Awake.</summary>
 		public static void Load (string name)
 		{
-			foreach (GameObject old in objects)
-				old.destroyed = true;
 			objects.Clear();
 			routines.Clear();
 			pendingScene = null;
@@ -73,9 +70,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour behaviour in Behaviours())
 				Call(behaviour, "Update");
 			foreach (Routine routine in routines.ToList())
-				if (routine.owner.gameObject.destroyed)
-					routines.Remove(routine);
-				else if (routine.frame < frameCount && Time.time >= routine.until)
+				if (routine.frame < frameCount && Time.time >= routine.until)
 				{
 					routines.Remove(routine);
 					Resume(routine);
@@ -84,8 +79,8 @@ namespace UnityEngine
 			Input.keyDown = KeyCode.None;
 			foreach (GameObject due in objects.Where(o => o.destroyAt <= Time.time).ToList())
 			{
-				due.destroyed = true;
 				objects.Remove(due);
+				routines.RemoveAll(routine => routine.owner.gameObject == due);
 			}
 			if (pendingScene != null)
 				Load(pendingScene);

@@ -23,7 +23,6 @@ namespace UnityEngine
 		public readonly Transform transform;
 		internal readonly List<Component> components = new List<Component>();
 		internal float destroyAt = float.MaxValue;
-		internal bool destroyed;
 
 		/// <summary>A new object belongs to the scene being loaded.</summary>
 		public GameObject (string name)

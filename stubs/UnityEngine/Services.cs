@@ -39,7 +39,7 @@ namespace UnityEngine
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo)
 		{
 			GameObject hit = Engine.objects
-				.Where(o => !o.destroyed && Math.Abs(o.transform.position.x - ray.origin.x) <= o.transform.localScale.x / 2
+				.Where(o => Math.Abs(o.transform.position.x - ray.origin.x) <= o.transform.localScale.x / 2
 					&& Math.Abs(o.transform.position.z - ray.origin.z) <= o.transform.localScale.z / 2)
 				.OrderByDescending(o => o.transform.position.y).FirstOrDefault();
 			hitInfo = new RaycastHit { transform = hit?.transform };
