@@ -24,11 +24,11 @@ public class LanguageManager : MonoBehaviour
 		switch(currentLang){
 			
 		case "EN":
-			returnValue= (string)((object)stringTable_EN.hashtable_EN[_phrase]);
+			returnValue= (string)stringTable_EN.hashtable_EN[_phrase];
 			break;
 			
 		case "DE":
-			returnValue= (string)((object)stringTable_DE.hashtable_DE[_phrase]);
+			returnValue= (string)stringTable_DE.hashtable_DE[_phrase];
 			break;
 			
 		}

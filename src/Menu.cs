@@ -41,7 +41,7 @@ public class Menu : MonoBehaviour {
 public virtual void  Awake (){
 		Time.timeScale = 1;
 		// 0.02 seconds is a fixed physics rate of 50 steps per second.
-		Time.fixedDeltaTime = 1.0f * 0.02f;
+		Time.fixedDeltaTime = 0.02f;
 		Application.runInBackground = true;
 		}
 	

@@ -21,11 +21,11 @@ public partial class changeLanguage : MonoBehaviour
 	public void Awake ()
 	{
 		//No alignment in unity default font
-			enFont=  (Font)(object)Resources.Load("Fonts/special/BigBottom_1",typeof(Font));
-			enFontMat= (Material)(object)Resources.Load("Fonts/special/BigBottom_1",typeof(Material));
+			enFont=  (Font)Resources.Load("Fonts/special/BigBottom_1",typeof(Font));
+			enFontMat= (Material)Resources.Load("Fonts/special/BigBottom_1",typeof(Material));
 		
-			generalFont=(Font)(object)Resources.Load("Fonts/general/general_copy",typeof(Font));
-			generalFontMat=(Material)(object)Resources.Load("Fonts/general/general_copy",typeof(Material));
+			generalFont=(Font)Resources.Load("Fonts/general/general_copy",typeof(Font));
+			generalFontMat=(Material)Resources.Load("Fonts/general/general_copy",typeof(Material));
 		
 	}
 	

@@ -115,8 +115,8 @@ public class menuManager : MonoBehaviour {
 		// t and alpha grow by the frame time, so each slide and fade lasts about one second; t can
 		// end slightly above 1.
 		while(t <= 1.0f) {
-			t += Time.deltaTime * 1;
-			alpha += Time.deltaTime * 1;
+			t += Time.deltaTime;
+			alpha += Time.deltaTime;
 			
 				Color fooColor = menuButtons[_index].GetComponent<Renderer>().material.color;
 				fooColor.a = alpha;

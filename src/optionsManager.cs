@@ -118,7 +118,7 @@ public class optionsManager : MonoBehaviour
 	public virtual IEnumerator tapManager ()
 	{
 		if(Input.touches.Length>0&&Input.touches[0].phase==TouchPhase.Ended)
-			ray=Camera.main.ScreenPointToRay((Vector3)Input.touches[0].position);
+			ray=Camera.main.ScreenPointToRay(Input.touches[0].position);
 		else if(Input.GetMouseButtonUp(0))
 			ray=Camera.main.ScreenPointToRay(Input.mousePosition);
 		else yield break;

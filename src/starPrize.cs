@@ -47,10 +47,10 @@ public class starPrize : MonoBehaviour
 		Vector3 _posTemp=transform.position;
 		// The time since start is the interpolation factor and SmoothStep clamps it, so the move
 		// takes one second and then holds at the destination.
-		_posTemp.x=Mathf.SmoothStep((startingPos.x),(destination.x),(Time.time-startTime));
+		_posTemp.x=Mathf.SmoothStep(startingPos.x,destination.x,Time.time-startTime);
 		transform.position=_posTemp;
 		_posTemp=transform.position;
-		_posTemp.z=Mathf.SmoothStep((startingPos.z),(destination.z),(Time.time-startTime));
+		_posTemp.z=Mathf.SmoothStep(startingPos.z,destination.z,Time.time-startTime);
 		transform.position=_posTemp;
 
 		
