@@ -56,27 +56,23 @@ public class menuManager : MonoBehaviour {
 		int i=0;
 	// Every button starts fully transparent at x = -8, which becomes the start point of its slide.
 	foreach (GameObject button in menuButtons){
-		float alpha=0;
-		Color fooColor = menuButtons[i].GetComponent<Renderer>().material.color;
-		fooColor.a = alpha;
-		menuButtons[i].GetComponent<Renderer>().material.color = fooColor;
+		Color buttonColor = menuButtons[i].GetComponent<Renderer>().material.color;
+		buttonColor.a = 0;
+		menuButtons[i].GetComponent<Renderer>().material.color = buttonColor;
 		
-		float posX=-8;
-		Vector3 fooPos = menuButtons[i].transform.localPosition;
-		fooPos.x = posX;
-		menuButtons[i].transform.localPosition = fooPos;
+		Vector3 buttonPos = menuButtons[i].transform.localPosition;
+		buttonPos.x = -8;
+		menuButtons[i].transform.localPosition = buttonPos;
 		i++;
 		}
 		
-		float posZ1=8;
-		Vector3 fooPos1 = logos[0].transform.localPosition;
-		fooPos1.z = posZ1;
-		logos[0].transform.localPosition = fooPos1;
+		Vector3 firstTitlePos = logos[0].transform.localPosition;
+		firstTitlePos.z = 8;
+		logos[0].transform.localPosition = firstTitlePos;
 		
-		float posZ2=-7;
-		Vector3 fooPos2 = logos[1].transform.localPosition;
-		fooPos2.z = posZ2;
-		logos[1].transform.localPosition = fooPos2;
+		Vector3 secondTitlePos = logos[1].transform.localPosition;
+		secondTitlePos.z = -7;
+		logos[1].transform.localPosition = secondTitlePos;
 		
 		
 		
@@ -118,14 +114,14 @@ public class menuManager : MonoBehaviour {
 			t += Time.deltaTime;
 			alpha += Time.deltaTime;
 			
-				Color fooColor = menuButtons[_index].GetComponent<Renderer>().material.color;
-				fooColor.a = alpha;
-				menuButtons[_index].GetComponent<Renderer>().material.color = fooColor;
+				Color buttonColor = menuButtons[_index].GetComponent<Renderer>().material.color;
+				buttonColor.a = alpha;
+				menuButtons[_index].GetComponent<Renderer>().material.color = buttonColor;
 			
-			Vector3 fooPos = menuButtons[_index].transform.localPosition;
+			Vector3 buttonPos = menuButtons[_index].transform.localPosition;
 			// finalPositionX needs an entry for every button index, or this line throws.
-			fooPos.x = Mathf.SmoothStep(menuItemsStartingPositions[_index], finalPositionX[_index], t); 
-			menuButtons[_index].transform.localPosition = fooPos;
+			buttonPos.x = Mathf.SmoothStep(menuItemsStartingPositions[_index], finalPositionX[_index], t); 
+			menuButtons[_index].transform.localPosition = buttonPos;
             yield return null;
         }
 		
@@ -145,9 +141,9 @@ public class menuManager : MonoBehaviour {
 						// A rate of 0.75 makes the first title take about 1.33 s, starting 0.3 s
 						// in; the second, at 0.5, takes about 2 s after 0.7 s.
 						t += Time.deltaTime * .75f;
-						Vector3 fooPos = logos[_index].transform.localPosition;
-						fooPos.z = Mathf.SmoothStep(menuItemsStartingPositions[5], 4.1f, t); 
-						logos[_index].transform.localPosition = fooPos;
+						Vector3 titlePos = logos[_index].transform.localPosition;
+						titlePos.z = Mathf.SmoothStep(menuItemsStartingPositions[5], 4.1f, t); 
+						logos[_index].transform.localPosition = titlePos;
 						yield return null;
 					}
 					
@@ -156,9 +152,9 @@ public class menuManager : MonoBehaviour {
 					yield return new WaitForSeconds(0.7f);
 					while(t <= 1.0f) {
 						t += Time.deltaTime * .5f;
-						Vector3 fooPos = logos[_index].transform.localPosition;
-						fooPos.z = Mathf.SmoothStep(menuItemsStartingPositions[6], -5, t); 
-						logos[_index].transform.localPosition = fooPos;
+						Vector3 titlePos = logos[_index].transform.localPosition;
+						titlePos.z = Mathf.SmoothStep(menuItemsStartingPositions[6], -5, t); 
+						logos[_index].transform.localPosition = titlePos;
 						yield return null;
 					}
 					
