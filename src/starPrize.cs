@@ -36,8 +36,6 @@ public class starPrize : MonoBehaviour
 			if(transform.localScale.x>3.3f)
 		{Vector3 _scaleTemp=transform.localScale;
 			_scaleTemp.x=3.3f;
-			transform.localScale=_scaleTemp;
-			_scaleTemp=transform.localScale;
 			_scaleTemp.z=3.3f;
 			transform.localScale=_scaleTemp;}
 	}
@@ -48,8 +46,6 @@ public class starPrize : MonoBehaviour
 		// The time since start is the interpolation factor and SmoothStep clamps it, so the move
 		// takes one second and then holds at the destination.
 		_posTemp.x=Mathf.SmoothStep(startingPos.x,destination.x,Time.time-startTime);
-		transform.position=_posTemp;
-		_posTemp=transform.position;
 		_posTemp.z=Mathf.SmoothStep(startingPos.z,destination.z,Time.time-startTime);
 		transform.position=_posTemp;
 
@@ -58,8 +54,6 @@ public class starPrize : MonoBehaviour
 			if(Vector3.Distance(transform.position,destination)<2.5f){
 			Vector3 _scaleTemp=transform.localScale;
 			_scaleTemp.x+=Time.deltaTime*5;
-			transform.localScale=_scaleTemp;
-			_scaleTemp=transform.localScale;
 			_scaleTemp.z+=Time.deltaTime*5;
 			transform.localScale=_scaleTemp;
 
